@@ -1623,7 +1623,7 @@ public class GUIs : MonoBehaviour
         playButton.alphaTo(0.01f,0.0f, Easing.Linear.easeIn);
         playButton.onTouchUpInside += (UIButton a) =>
         {
-            StartCoroutine(loadGame());
+            StartCoroutine(continuedOrNotIn(0.5f,1.0f));
             playButton.disabled = true;
             optionsButton.disabled = true;
             diffLevel.disabled = true;
@@ -1695,11 +1695,11 @@ public class GUIs : MonoBehaviour
         diffLevel.hidden = true;
         diffLevel.disabled = true;
         diffLevel.onTouchDown += onTouchDownInsideButtons;
-        // Cycles the stored difficulty 0→1→2→3→0 and saves it at once. It also picks the
+        // Cycles the stored difficulty 0→1→2→0 and saves it at once. It also picks the
         // leaderboard used when posting scores.
         diffLevel.onTouchUpInside += (UIButton a) =>
         {
-            if(diffLevelStates.state == 3)     // reset
+            if(diffLevelStates.state == 2)     // reset
             {
                 diffLevelStates.state = 0;
             }

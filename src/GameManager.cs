@@ -524,6 +524,8 @@ public class GameManager : MonoBehaviour
                  // advance. Its budget of 99999999 never runs out in practice anyway.
                  if (actualEnemiesInLevel < 1 && lives!=0 && actualLevel!=10){
                      actualLevel++;
+                     PlayerPrefs.SetInt("actualLevel", actualLevel);
+                     PlayerPrefs.Save();
 
                      // Reaching maxFreeVerLevels (11) ends the run. This cannot fire while the
                      // actualLevel != 10 check above is in place.

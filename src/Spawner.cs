@@ -95,6 +95,7 @@ public class Spawner : MonoBehaviour {
 				{
 					var Enemy = enemyPool.Spawn(spawn[enemySpawnPosition].SpawnPoint.position, spawn[enemySpawnPosition].SpawnPoint.rotation);
 					spawn[enemySpawnPosition].isEnabled = false;
+					gManager.levelActualization();
 					StartCoroutine(waitForEnabled(enemySpawnPosition));
 					
 				}
