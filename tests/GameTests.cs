@@ -198,6 +198,8 @@ public class GameTests
         Play.Run("wait 2");
         Assert.Equal(frozen, Time.time);
         Assert.Equal(0f, Music.pitch);
+        ParticleSystem fire = Play.Manager.fireRain.GetComponent<ParticleSystem>();
+        Assert.Equal(0f, fire.playbackSpeed);
 
         Play.Run("tap pauseResume.png", "wait 0.3");
         Assert.Equal("3", Play.Guis.unpauseCounter.text);
@@ -205,6 +207,7 @@ public class GameTests
         Play.Run("wait 4");
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(1f, Music.pitch);
+        Assert.Equal(1f, fire.playbackSpeed);
         Assert.True(Play.Manager.playerScr.canControll);
         Assert.Null(Play.Shown("pause.png"));
 

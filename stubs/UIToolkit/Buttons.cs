@@ -26,7 +26,7 @@ public class UIStateButton : UIButton
 
     UIStateButton(UIToolkit sheet, string[] images, int x, int y, int depth) : base(sheet, images[0], x, y, depth) { this.images = images; }
 
-    public static UIStateButton create(UIToolkit sheet, string image, string highlighted, int x, int y, int depth) =>
+    public static new UIStateButton create(UIToolkit sheet, string image, string highlighted, int x, int y, int depth) =>
         new UIStateButton(sheet, new[] { image }, x, y, depth);
 
     public static UIStateButton create(UIToolkit sheet, string[] images, string[] highlighted, int x, int y, int depth) =>

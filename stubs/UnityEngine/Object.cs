@@ -67,7 +67,7 @@ namespace UnityEngine
             foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
             {
                 Type t = f.FieldType;
-                if (f.IsNotSerialized || !t.IsClass || !t.IsSerializable || t == typeof(string) || t.IsArray
+                if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || !t.IsClass || (t.Attributes & TypeAttributes.Serializable) == 0 || t == typeof(string) || t.IsArray
                     || typeof(Object).IsAssignableFrom(t) || f.GetValue(c) != null) continue;
                 f.SetValue(c, Activator.CreateInstance(t));
             }
