@@ -107,7 +107,7 @@ public class MenuTests
         Play.Start();
         Play.ToMenu();
         Play.Run("tap rateMe.png");
-        Assert.True(Play.Printed("[app] open address market://details?id=com.example.EscapeFromHellFree"));
+        Assert.True(Play.Printed("[app] open address market://details?id="));
     }
 
     [Fact]

@@ -112,9 +112,8 @@ namespace UnityEngine
             if (b.enabled && b) b.Call("OnEnable");
         }
 
-        internal static void Deactivated(GameObject go) => Stop(go);
-
-        static void Stop(GameObject go)
+        /// <summary>The object's coroutines end.</summary>
+        internal static void Deactivated(GameObject go)
         {
             foreach (Routine r in routines) if (r.owner.gameObject == go) r.done = true;
         }
@@ -129,7 +128,7 @@ namespace UnityEngine
             {
                 foreach (Component c in go.components) c.destroyed = true;
                 objects.Remove(go);
-                Stop(go);
+                Deactivated(go);
             }
             else if (o is Component c)
             {
