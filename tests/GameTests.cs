@@ -18,7 +18,7 @@ public class GameTests
         Play.WaitFor(() => Application.loadedLevel == 2);
         Play.Run("wait 0.5");
         Assert.NotNull(Play.Shown("tapToContinue.png"));
-        Spawner spawner = Play.Named("Spawner").GetComponent<Spawner>();
+        Spawner spawner = Play.Manager.spawnerScr;
         Assert.False(spawner.gameStart);
 
         Play.Run("tap 640 360");
@@ -57,7 +57,7 @@ public class GameTests
     public void WavesComeFromFreeSpawnPointsUseTheBudgetAndReturnToThePool()
     {
         Play.StartRun();
-        Spawner spawner = Play.Named("Spawner").GetComponent<Spawner>();
+        Spawner spawner = Play.Manager.spawnerScr;
         Play.Run("wait 8.5");
         Assert.Null(spawner.enemyPool);
         Play.WaitFor(() => spawner.enemyPool != null, 1);
@@ -123,14 +123,14 @@ public class GameTests
     /// <summary>An object of the pool sent at the player from 3 units ahead in lane x.</summary>
     static GameObject SendAtPlayer(float x)
     {
-        Spawner spawner = Play.Named("Spawner").GetComponent<Spawner>();
+        Spawner spawner = Play.Manager.spawnerScr;
         return spawner.enemyPool.Spawn(new Vector3(x, 0, 1.6f), Quaternion.Euler(0, 180, 0));
     }
 
     static GameManager ReadyForContacts(string prefs = "")
     {
         Play.StartRun(prefs);
-        Spawner spawner = Play.Named("Spawner").GetComponent<Spawner>();
+        Spawner spawner = Play.Manager.spawnerScr;
         Play.WaitFor(() => spawner.enemyPool != null, 11);
         spawner.gameStart = false;
         spawner.enemyPool.UnspawnAll();
@@ -258,7 +258,7 @@ public class GameTests
         Assert.Equal(1, manager.actualLevel);
         Assert.Equal(0, manager.score);
         Assert.Equal(3, manager.lives);
-        Assert.True(Play.Named("Spawner").GetComponent<Spawner>().gameStart);
+        Assert.True(Play.Manager.spawnerScr.gameStart);
         Assert.Equal(1f, Time.timeScale);
         Assert.Null(Play.Shown("continued.png"));
     }
@@ -281,7 +281,7 @@ public class GameTests
         Assert.False(AdmobAd.Instance().bannerShown);
 
         GameManager manager = Play.Manager;
-        Spawner spawner = Play.Named("Spawner").GetComponent<Spawner>();
+        Spawner spawner = Play.Manager.spawnerScr;
         Play.WaitFor(() => spawner.enemyPool != null, 11);
         for (int i = 0; i < 20 && !Play.Printed("ad shown") && !Play.Printed("interstitial shown"); i++)
         {
