@@ -139,8 +139,8 @@ public class GUIs : MonoBehaviour
     private UIText txtField;
     public Color fontColor;
     public Color warningColor;
-    public Color fullVerInfoColor = new Color(178f,178f,178f,1f);
-    public Color levelUpColor = new Color(178f,178f,178f,1f);
+    public Color fullVerInfoColor = new Color(178f/255f,178f/255f,178f/255f,1f);
+    public Color levelUpColor = new Color(178f/255f,178f/255f,178f/255f,1f);
     private UIText actualLevel;
     private UIText actualNumber;
     private UIText OptionsWarningTxt;
@@ -2278,15 +2278,15 @@ public class GUIs : MonoBehaviour
         soundOnOff.highlightedTouchOffsets = new UIEdgeOffsets(30);
         soundOnOff.onToggle += (UIToggleButton sender, bool newValue) =>
         {
-            soundDisabled = !newValue;
+            soundDisabled = newValue;
         };
         if(soundDisabled)
         {
-            soundOnOff.selected = false;
+            soundOnOff.selected = true;
         }
         else
         {
-            soundOnOff.selected = true;
+            soundOnOff.selected = false;
         }
 
         //MUSIC ON/OFF
@@ -2306,16 +2306,16 @@ public class GUIs : MonoBehaviour
 
         musicOnOff.onToggle += (UIToggleButton sender, bool newValue) =>
         {
-            musicDisabled = !newValue;
+            musicDisabled = newValue;
         };
 
         if(musicDisabled)
         {
-            musicOnOff.selected = false;
+            musicOnOff.selected = true;
         }
         else
         {
-            musicOnOff.selected = true;
+            musicOnOff.selected = false;
         }
 
         //HIGH SCORES ONLINE ON/OFF

@@ -459,9 +459,7 @@ public class GameManager : MonoBehaviour
                                 lives = 3;
                                 powers = 0.1f;
                                 enemies = 0.9f;
-                                // The restart value for addLives is 0.01, not the 0.05 field
-                                // default.
-                                addLives = 0.01f;   
+                                addLives = 0.05f;   
                                 maxEnemiesInLine = 1; 
                                 actualEnemiesInLevel = 0;
                                 playerScr.canControll = true;
@@ -483,6 +481,12 @@ public class GameManager : MonoBehaviour
             public void levelParmActualization(int enemies, int maxInLine, float speed, float spawn){
                 Speed = previousCfg.speed;
                 spawnRate = previousCfg.spawn;
+                // From level 2 on, the previous target as the difficulty shifted it, which is
+                // where the last level ended.
+                if (actualLevel > 1){
+                Speed += diffSpeed;
+                spawnRate += diffSpawn;
+                }
                 actualEnemiesInLevel = enemies;
                 maxEnemiesInLine = maxInLine;
                 // Example on Hard: 13 + 1 = 14 top speed and 0.25 - 0.1 = 0.15 minimum spawn

@@ -99,6 +99,14 @@ void Awake(){
             target = new Vector3(PlayerPositions[track].position.x, playerPos.position.y, playerPos.position.z);
             controlls.left = false;
         }
+        // A tap towards the edge from the outer lane is used up too, so it cannot move the
+        // player back later.
+        if (controlls.right == true && track == allTracks) {
+            controlls.right = false;
+        }
+        if (controlls.left == true && track == 0) {
+            controlls.left = false;
+        }
         if (Time.time > nextRotation) {
             angle = 0;
         }

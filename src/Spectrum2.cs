@@ -22,11 +22,11 @@ public class Spectrum2 : MonoBehaviour {
     /// <summary>
     /// Mean spectrum level between fLow and fHigh Hz. For 200 to 800 Hz the bins are 200*256/24000
     /// = 2 to 8, an average over 7 bins. Clamping fHigh to at least fLow keeps the divisor at 1 or
-    /// more.
+    /// more, and keeping both below fMax keeps the top bin within the nSamples bins.
     /// </summary>
     public float BandVol(float fLow, float fHigh) {
-        fLow = Mathf.Clamp(fLow, 20, fMax);
-        fHigh = Mathf.Clamp(fHigh, fLow, fMax);
+        fLow = Mathf.Clamp(fLow, 20, fMax - 1);
+        fHigh = Mathf.Clamp(fHigh, fLow, fMax - 1);
         GetComponent<AudioSource>().GetSpectrumData(freqData, 0, FFTWindow.BlackmanHarris);
         int n1 = Mathf.FloorToInt(fLow * nSamples / fMax);
         int n2 = Mathf.FloorToInt(fHigh * nSamples / fMax);
@@ -45,6 +45,6 @@ public class Spectrum2 : MonoBehaviour {
         angleY = BandVol(frqLow, frqHigh);
         target = Quaternion.Euler(0, angleY * speed, 0);
         // Each frame moves part of the way toward the target, scaled by deltaTime.
-        ball.transform.rotation = Quaternion.Slerp(transform.rotation, target, Time.deltaTime * 1f);
+        ball.transform.rotation = Quaternion.Slerp(ball.transform.rotation, target, Time.deltaTime * 1f);
     }
 }

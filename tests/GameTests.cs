@@ -51,6 +51,12 @@ public class GameTests
         Play.Run("wait 0.5");
         Assert.Equal(4f, player.transform.position.x, 1);
         Assert.Equal(new[] { false, false, false, false, true }, player.tors.Select(t => t.active));
+
+        UI.instance.touchDown(1000, 600);
+        Play.Run("wait 0.1");
+        UI.instance.touchUp(1000, 50);
+        Play.Run("tap 200 600", "wait 0.5");
+        Assert.Equal(2f, player.transform.position.x, 1);
     }
 
     [Fact]

@@ -99,6 +99,10 @@ public class MenuTests
         Play.WaitFor(() => Play.Manager.actualLevel == 1);
         Assert.True(Play.Printed("diffLVL - Hard"));
         Assert.True(Play.Printed("maxSpeed 14 | minSpawnRate  | 0.15"));
+        for (int i = 0; i < 50; i++) Play.Manager.levelActualization();
+        Assert.Equal(GameManager.levels.Lustful, Play.Manager.levelType);
+        Assert.Equal(14f, Play.Manager.Speed, 2);
+        Assert.Equal(0.15f, Play.Manager.spawnRate, 3);
     }
 
     [Fact]
