@@ -33,7 +33,7 @@ public class SoundTests
         float tone = spectrum2.BandVol(200, 800);
         Assert.NotEqual(0f, spectrum2.ball.transform.rotation.y);
         Play.Run("wait 4");
-        Quaternion target = Quaternion.Euler(0, spectrum2.BandVol(200, 800) * spectrum2.speed, 0);
+        Quaternion target = Quaternion.Euler(0, spectrum2.angleY * spectrum2.speed, 0);
         Assert.Equal(System.Math.Abs(target.y), System.Math.Abs(spectrum2.ball.transform.rotation.y), 1);
         PlayOn(band, Tone(5000));
         float high = spectrum2.BandVol(200, 800);
