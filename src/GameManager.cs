@@ -484,8 +484,8 @@ public class GameManager : MonoBehaviour
                 // From level 2 on, the previous target as the difficulty shifted it, which is
                 // where the last level ended.
                 if (actualLevel > 1){
-                Speed += diffSpeed;
-                spawnRate += diffSpawn;
+                    Speed += diffSpeed;
+                    spawnRate += diffSpawn;
                 }
                 actualEnemiesInLevel = enemies;
                 maxEnemiesInLine = maxInLine;
