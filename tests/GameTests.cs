@@ -126,7 +126,7 @@ public class GameTests
         Assert.Equal(10, PlayerPrefs.GetInt("actualLevel"));
     }
 
-    /// <summary>An object of the pool sent at the player from 3 units ahead in lane x.</summary>
+    /// <summary>An object of the pool sent at the player from 2.1 units ahead in lane x.</summary>
     static GameObject SendAtPlayer(float x)
     {
         Spawner spawner = Play.Manager.spawnerScr;

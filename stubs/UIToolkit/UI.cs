@@ -161,14 +161,13 @@ public class UIObject
     public UIAnimation colorTo(float duration, Color target, Func<float, float> ease)
     {
         Color from = color;
-        return animate(duration, ease, t => color = new Color(from.r + (target.r - from.r) * t, from.g + (target.g - from.g) * t,
-            from.b + (target.b - from.b) * t, from.a + (target.a - from.a) * t));
+        return animate(duration, ease, t => color = Color.Lerp(from, target, t));
     }
 
     public UIAnimation positionTo(float duration, Vector3 target, Func<float, float> ease)
     {
         Vector3 from = position;
-        return animate(duration, ease, t => position = from + (target - from) * t);
+        return animate(duration, ease, t => position = Vector3.Lerp(from, target, t));
     }
 
     public UIAnimation positionFrom(float duration, Vector3 start, Func<float, float> ease)
@@ -181,7 +180,7 @@ public class UIObject
     public UIAnimation eulerAnglesTo(float duration, Vector3 target, Func<float, float> ease)
     {
         Vector3 from = eulerAngles;
-        return animate(duration, ease, t => eulerAngles = from + (target - from) * t);
+        return animate(duration, ease, t => eulerAngles = Vector3.Lerp(from, target, t));
     }
 }
 
