@@ -102,7 +102,7 @@ public class OnlineServices : MonoBehaviour {
 	
 	public void ShowADS() 
 	{
-		ShowAd("defaultVideoAndPictureZone");
+		ShowAd(defaultZoneID);
 	}
 
 	
@@ -220,16 +220,15 @@ public class OnlineServices : MonoBehaviour {
 	/// </summary>
 	public void ShowLeaderboardUI(int diffIndex)
 	{
-		((PlayGamesPlatform) PlayGamesPlatform.Instance).ShowLeaderboardUI(leaderBoards[diffIndex]);
+		PlayGamesPlatform.Instance.ShowLeaderboardUI(leaderBoards[diffIndex]);
 	}
 
 	public void SignOutExitGame () {
-		((PlayGamesPlatform)PlayGamesPlatform.Instance).SignOut();
+		PlayGamesPlatform.Instance.SignOut();
 	}
 	
 	public bool isAuthenticated() {
-		bool mas = Social.localUser.authenticated;
-		if (mas == true) {
+		if (Social.localUser.authenticated == true) {
 			
 			return true;
 		}
