@@ -22,7 +22,7 @@ public class Spawner : MonoBehaviour {
 	[NonSerialized]
 	public bool [] isEnabled= new bool[5];
 
-	private bool ontTwoTreeStart;
+	private bool spawnReady;
 	
 	public bool gameStart;
 	
@@ -55,7 +55,7 @@ public class Spawner : MonoBehaviour {
 	public IEnumerator Spawnings() 
 	{
 		// For the first 10 seconds there are no points and no pool. Update skips Spawning until
-		// ontTwoTreeStart is set.
+		// spawnReady is set.
 		yield return new WaitForSeconds (10);
 		
 		// spawn and isEnabled hold 5 entries, so SpawnPoint must have at most 5.
@@ -67,7 +67,7 @@ public class Spawner : MonoBehaviour {
 		enemyPool = Breed.Instance().Create("EnemiesPool", Enemy);
         enemyPool.Preload(15);
 		 
-		ontTwoTreeStart =true;
+		spawnReady =true;
 	
 		
 	}
@@ -93,7 +93,7 @@ public class Spawner : MonoBehaviour {
 				Int32 enemySpawnPosition = UnityEngine.Random.Range(0,5);
 				if (spawn[enemySpawnPosition].isEnabled) 
 				{
-					var Enemy = enemyPool.Spawn(spawn[enemySpawnPosition].SpawnPoint.position, spawn[enemySpawnPosition].SpawnPoint.rotation);
+					enemyPool.Spawn(spawn[enemySpawnPosition].SpawnPoint.position, spawn[enemySpawnPosition].SpawnPoint.rotation);
 					spawn[enemySpawnPosition].isEnabled = false;
 					gManager.levelActualization();
 					StartCoroutine(waitForEnabled(enemySpawnPosition));
@@ -136,7 +136,7 @@ public class Spawner : MonoBehaviour {
 	
 	void Update () 
 	{
-		if (ontTwoTreeStart && gameStart) {
+		if (spawnReady && gameStart) {
 		   Spawning();
 			}
 	
