@@ -22,24 +22,22 @@ public Light pointLight;
 
 	void Update () {
 		// numSamples must be a power of two from 64 to 8192. freq must index inside that array.
-		float[] temp = GetComponent<AudioSource> ().GetSpectrumData (numSamples, channel, FFTWindow.Blackman);
+		float[] spectrum = GetComponent<AudioSource> ().GetSpectrumData (numSamples, channel, FFTWindow.Blackman);
 
-		// Each pass writes the same objects, so the colour left is the one from temp[numSamples -
-		// 1].
+		// Each pass writes the same objects, so the colour left is the one from
+		// spectrum[numSamples - 1].
 		for (int i = 1; i < numSamples - 1; ) {
-			target = Quaternion.Euler (0, 0, 30 + temp [0] * rotationZ);
-			
-			float freqAngle = Mathf.LerpAngle(0, temp[freq] * freqf, Time.time);
+			target = Quaternion.Euler (0, 0, 30 + spectrum [0] * rotationZ);
 
 			
-			pointLight.GetComponent<Light>().intensity = 0.7f + (temp[freq] * 1.2f);
+			pointLight.GetComponent<Light>().intensity = 0.7f + (spectrum[freq] * 1.2f);
 				
 				
 
 			i++;
 			// PingPong folds the value into 0 to duration, giving t from 0 to 1. duration must not
 			// be zero.
-			float t = Mathf.PingPong (temp[i], duration) / duration;
+			float t = Mathf.PingPong (spectrum[i], duration) / duration;
 			 ball2.GetComponent<Renderer>().material.color = Color.Lerp (colorStart, colorEnd, t);
 		}
 		ball.transform.localRotation = Quaternion.Lerp ( ball.transform.rotation,  target, Time.deltaTime * speed );
