@@ -557,19 +557,6 @@ public class GUIs : MonoBehaviour
     }
     void UnpauseCounterInit()
     {
-        
-        float fontSize;
-        
-        if(UI.isHD)
-        {
-            fontSize = 1f;
-
-        }
-        else
-        {
-            fontSize = 2;
-        }
-
         unpauseCounterTxt = new UIText(TextKit,"arcade","arcade.png");
         unpauseCounter = unpauseCounterTxt.addTextInstance("1-2-3-go !!!",0,0,1.1f,-5,Color.white,UITextAlignMode.Left,UITextVerticalAlignMode.Top);
         unpauseCounter.positionFromTop(0.3f);
@@ -637,13 +624,13 @@ public class GUIs : MonoBehaviour
     void MyAds()
     {
         //SKULL_LEFT-RIGHT
-        interstitialSkullL = escapesSheet.addSprite("skull.png", 0, 0, (int)8/*depth*/);
+        interstitialSkullL = escapesSheet.addSprite("skull.png", 0, 0, 8/*depth*/);
         interstitialSkullL.centerize();
         interstitialSkullL.positionFromTopLeft(0.45f,0.12f);
         interstitialSkullL.hidden = true;
         interstitialSkullL.localScale = new Vector3(1.0f*GlobalScale, 1.0f*GlobalScale,1f);
 
-        interstitialSkullR = escapesSheet.addSprite("skull.png", 0, 0, (int)8/*depth*/);
+        interstitialSkullR = escapesSheet.addSprite("skull.png", 0, 0, 8/*depth*/);
         interstitialSkullR.centerize();
         interstitialSkullR.positionFromTopRight(0.45f,0.38f);
         interstitialSkullR.hidden = true;
@@ -1614,7 +1601,7 @@ public class GUIs : MonoBehaviour
         // Shared vertical shift for all menu items. Changing it moves the whole column at once.
         float offsetYposition = -0.075f;
 
-        playButton = UIButton.create(escapesSheet, "play.png", "play.png", 0, 0, (int) mainMenuDepth);
+        playButton = UIButton.create(escapesSheet, "play.png", "play.png", 0, 0, mainMenuDepth);
         playButton.centerize();
         playButton.parentUIObject = buttonsNull;
         playButton.positionFromTop(-0.33f+offsetYposition);
@@ -1654,7 +1641,7 @@ public class GUIs : MonoBehaviour
         buttonsDots3.alphaTo(0.01f,0.0f, Easing.Linear.easeIn);
 
 
-        optionsButton = UIButton.create(escapesSheet, "options.png", "options.png", 0, 0, (int) mainMenuDepth);
+        optionsButton = UIButton.create(escapesSheet, "options.png", "options.png", 0, 0, mainMenuDepth);
         optionsButton.centerize();
         optionsButton.parentUIObject = buttonsNull;
         optionsButton.positionFromTop(1.075f+offsetYposition);
@@ -1668,7 +1655,7 @@ public class GUIs : MonoBehaviour
             SoundButtons(0);
         };
 
-        highScores = UIButton.create(escapesSheet, "highscores.png", "highscores.png", 0, 0, (int) mainMenuDepth);
+        highScores = UIButton.create(escapesSheet, "highscores.png", "highscores.png", 0, 0, mainMenuDepth);
         highScores.centerize();
         highScores.parentUIObject = buttonsNull;
         highScores.highlightedTouchOffsets = new UIEdgeOffsets(30);
@@ -1708,8 +1695,7 @@ public class GUIs : MonoBehaviour
                 diffLevelStates.state++;
             }
 
-            int tmp = diffLevelStates.state;
-            PlayerPrefs.SetInt("diffLvl",tmp);
+            PlayerPrefs.SetInt("diffLvl",diffLevelStates.state);
             PlayerPrefs.Save();
             SoundButtons(1);
 
@@ -1718,7 +1704,7 @@ public class GUIs : MonoBehaviour
         diffLevel.alphaTo(0.01f,0.0f, Easing.Linear.easeIn);
 
         //STAN
-        diffLevelStates = UIStateButton.create(escapesSheet, diff_lvl, diff_lvl, 0,0,(int) mainMenuDepth);
+        diffLevelStates = UIStateButton.create(escapesSheet, diff_lvl, diff_lvl, 0,0,mainMenuDepth);
         diffLevelStates.centerize();
         diffLevelStates.parentUIObject = buttonsNull;
 
@@ -1726,7 +1712,7 @@ public class GUIs : MonoBehaviour
         diffLevelStates.highlightedTouchOffsets = new UIEdgeOffsets(30);
         diffLevelStates.alphaTo(0.01f,0.0f, Easing.Linear.easeIn);
 
-        rateMeButton = UIButton.create(escapesSheet, "rateMe.png", "rateMe.png", 0, 0, (int) mainMenuDepth);
+        rateMeButton = UIButton.create(escapesSheet, "rateMe.png", "rateMe.png", 0, 0, mainMenuDepth);
         rateMeButton.centerize();
         rateMeButton.parentUIObject = buttonsNull;
         rateMeButton.positionFromTop(1.41f+offsetYposition);
@@ -1751,7 +1737,7 @@ public class GUIs : MonoBehaviour
         };
         rateMeButton.alphaTo(0.01f,0.0f, Easing.Linear.easeIn);
 
-        removeAdvertisements = UIButton.create(escapesSheet, "tloCzarne.png", "tloCzarne.png", 0, 0, (int) mainMenuDepth);
+        removeAdvertisements = UIButton.create(escapesSheet, "tloCzarne.png", "tloCzarne.png", 0, 0, mainMenuDepth);
         removeAdvertisements.centerize();
         removeAdvertisements.parentUIObject = buttonsNull;
         removeAdvertisements.positionFromTopLeft(-0.9f+offsetYposition,-1);
@@ -1842,7 +1828,7 @@ public class GUIs : MonoBehaviour
         choiceTime.parentUIObject = continuedNull;
         choiceTime.positionFromTop(-0.18f);
 
-        continueButton = UIButton.create(escapesSheet, "tloCzarne.png", "tloCzarne.png", 0, 0, (int) optionsDepth);
+        continueButton = UIButton.create(escapesSheet, "tloCzarne.png", "tloCzarne.png", 0, 0, optionsDepth);
         continueButton.centerize();
         continueButton.parentUIObject = continuedNull;
         continueButton.positionFromTop(0.13f);
@@ -1868,7 +1854,7 @@ public class GUIs : MonoBehaviour
         choiceDoots.parentUIObject = continuedNull;
         choiceDoots.positionFromTop(0.5f);
 
-        newGameButton = UIButton.create(escapesSheet, "newGame.png", "newGame.png", 0, 0, (int) optionsDepth);
+        newGameButton = UIButton.create(escapesSheet, "newGame.png", "newGame.png", 0, 0, optionsDepth);
         newGameButton.centerize();
         newGameButton.parentUIObject = continuedNull;
         newGameButton.positionFromBottom(0.13f);
@@ -2643,8 +2629,8 @@ public class GUIs : MonoBehaviour
 
         // The skulls slide in by animOffset and back out by the same amount, returning to their
         // parked spots.
-        UIAnimation skullL = lvlSkullL.positionTo(0.2f,new Vector3(lvlSkullL.position.x+animOffset,lvlSkullL.position.y,lvlSkullL.position.z),Easing.Linear.easeOut);
-        UIAnimation skullR = lvlSkullR.positionTo(0.2f,new Vector3(lvlSkullR.position.x-animOffset,lvlSkullR.position.y,lvlSkullR.position.z),Easing.Linear.easeOut);
+        lvlSkullL.positionTo(0.2f,new Vector3(lvlSkullL.position.x+animOffset,lvlSkullL.position.y,lvlSkullL.position.z),Easing.Linear.easeOut);
+        lvlSkullR.positionTo(0.2f,new Vector3(lvlSkullR.position.x-animOffset,lvlSkullR.position.y,lvlSkullR.position.z),Easing.Linear.easeOut);
 
         UIAnimation ani = LevelUpTlo2.alphaTo(0.2f,0.5f,Easing.Linear.easeIn);
         ani.autoreverse = false;
@@ -2670,8 +2656,8 @@ public class GUIs : MonoBehaviour
         UIAnimation ani8 = aLevelNumber.alphaTo(0.2f,0.0f,Easing.Linear.easeOut);
         ani8.autoreverse = false;
 
-        UIAnimation skullL2 = lvlSkullL.positionTo(0.2f,new Vector3(lvlSkullL.position.x-animOffset,lvlSkullL.position.y,lvlSkullL.position.z),Easing.Linear.easeIn);
-        UIAnimation skullR2 = lvlSkullR.positionTo(0.2f,new Vector3(lvlSkullR.position.x+animOffset,lvlSkullR.position.y,lvlSkullR.position.z),Easing.Linear.easeIn);
+        lvlSkullL.positionTo(0.2f,new Vector3(lvlSkullL.position.x-animOffset,lvlSkullL.position.y,lvlSkullL.position.z),Easing.Linear.easeIn);
+        lvlSkullR.positionTo(0.2f,new Vector3(lvlSkullR.position.x+animOffset,lvlSkullR.position.y,lvlSkullR.position.z),Easing.Linear.easeIn);
 
         ani8.onComplete = () =>
         {
@@ -2838,9 +2824,8 @@ public class GUIs : MonoBehaviour
     /// </summary>
     public int newWidth (int maxHeight, int imgHeight, int imgWidth)
     {
-        double pom = (double)Screen.height/imgHeight;
-        int newWidth = (int) (imgWidth * pom);
-        int newHeight = (int) (imgHeight * pom);
+        double scale = (double)Screen.height/imgHeight;
+        int newWidth = (int) (imgWidth * scale);
 
         return newWidth;
     }
@@ -3016,11 +3001,9 @@ public class GUIs : MonoBehaviour
         }
         yield return new WaitForSeconds(2f);
 
-        UIAnimation ani = null;
-
-        ani = pause.positionFrom(1.0f,new Vector3(pause.position.x,pause.position.y+animOffset,0),Easing.Bounce.easeOut);
+        pause.positionFrom(1.0f,new Vector3(pause.position.x,pause.position.y+animOffset,0),Easing.Bounce.easeOut);
         yield return new WaitForSeconds(.1f);
-        UIAnimation ani2 = hudNull.positionFrom(1.0f,new Vector3(hudNull.position.x,hudNull.position.y+animOffset,0),Easing.Bounce.easeOut);
+        hudNull.positionFrom(1.0f,new Vector3(hudNull.position.x,hudNull.position.y+animOffset,0),Easing.Bounce.easeOut);
 
         pause.hidden = false;
         scores.hidden = false;
@@ -3449,12 +3432,12 @@ public class GUIs : MonoBehaviour
 
         yield return new WaitForSeconds(.1f);
 
-        UIAnimation ani15 = skullRight.positionTo(0.8f, new Vector3(skullRight.position.x-animOffset,skullRight.position.y,skullRight.position.z),Easing.Quartic.easeOut);
+        skullRight.positionTo(0.8f, new Vector3(skullRight.position.x-animOffset,skullRight.position.y,skullRight.position.z),Easing.Quartic.easeOut);
         UIAnimation ani16 = skullLeft.positionTo(0.8f, new Vector3(skullLeft.position.x+animOffset,skullLeft.position.y,skullLeft.position.z),Easing.Quartic.easeOut);
 
         yield return new WaitForSeconds(.5f);
 
-        UIAnimation ani6 = removeAdvertisements.alphaTo(0.5f,1.0f,Easing.Linear.easeOut);
+        removeAdvertisements.alphaTo(0.5f,1.0f,Easing.Linear.easeOut);
 
         ani16.onComplete = () =>
         {
@@ -3527,16 +3510,16 @@ public class GUIs : MonoBehaviour
         UIAnimation ani7 = anAdrenaline.alphaTo(0.5f,0f,Easing.Linear.easeOut);
         ani7.autoreverse = false;
 
-        UIAnimation ani6 = removeAdvertisements.alphaTo(0.5f,0.0f,Easing.Linear.easeOut);
+        removeAdvertisements.alphaTo(0.5f,0.0f,Easing.Linear.easeOut);
 
         yield return new WaitForSeconds(.1f);
 
-        UIAnimation ani15 = skullRight.positionTo(0.8f, new Vector3(skullRight.position.x+animOffset,skullRight.position.y,skullRight.position.z),Easing.Quartic.easeIn);
-        UIAnimation ani16 = skullLeft.positionTo(0.8f, new Vector3(skullLeft.position.x-animOffset,skullLeft.position.y,skullLeft.position.z),Easing.Quartic.easeIn);
+        skullRight.positionTo(0.8f, new Vector3(skullRight.position.x+animOffset,skullRight.position.y,skullRight.position.z),Easing.Quartic.easeIn);
+        skullLeft.positionTo(0.8f, new Vector3(skullLeft.position.x-animOffset,skullLeft.position.y,skullLeft.position.z),Easing.Quartic.easeIn);
         
         yield return new WaitForSeconds(.1f);
 
-        ani6 = removeAdvertisements.alphaTo(0.5f,0.0f,Easing.Linear.easeOut);
+        removeAdvertisements.alphaTo(0.5f,0.0f,Easing.Linear.easeOut);
 
         yield return new WaitForSeconds(.1f);
 
@@ -3697,7 +3680,7 @@ public class GUIs : MonoBehaviour
 
         PlayerPrefs.Save();
 
-        UIAnimation ani = optionsNull.positionTo(0.8f,new Vector3(optionsNull.position.x,optionsNull.position.y+animOffset,optionsNull.position.z),Easing.Bounce.easeIn);
+        optionsNull.positionTo(0.8f,new Vector3(optionsNull.position.x,optionsNull.position.y+animOffset,optionsNull.position.z),Easing.Bounce.easeIn);
         UIAnimation ani2 = optionsTlo.positionTo(0.8f,new Vector3(optionsTlo.position.x,optionsTlo.position.y+animOffset,optionsTlo.position.z),Easing.Bounce.easeIn);
         ani2.autoreverse = false;
 
