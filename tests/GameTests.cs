@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 9 to 17: the run in the game scene.</summary>
+/// <summary>The run in the game scene.</summary>
 public class GameTests
 {
     static AudioSource Music => Play.Guis.GetComponent<AudioSource>();

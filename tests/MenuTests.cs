@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 8: the splash, the menu and what it opens.</summary>
+/// <summary>The splash, the menu and what it opens.</summary>
 public class MenuTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 18: the music visualizers in the game scene.</summary>
+/// <summary>The music visualizers in the game scene.</summary>
 public class SoundTests
 {
     static AudioClip Tone(float hertz)
